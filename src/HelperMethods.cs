@@ -21,10 +21,12 @@ namespace Torritix.Client.Framework.AutoUpdate.Common
             // one wins, and with none the result is empty.
             using (var win32Bios = new ManagementObjectSearcher("SELECT * FROM Win32_Bios"))
             {
-                    foreach (var obj in win32Bios.Get())
+                    using (var results = win32Bios.Get())
+                    foreach (var obj in results)
+                    using (obj)
                     {
-                        // Throws NullReferenceException if the BIOS reports no serial number.
-                        serviceTag = obj.GetPropertyValue("SerialNumber").ToString();
+                        // A BIOS that reports no serial number gives an empty tag.
+                        serviceTag = obj.GetPropertyValue("SerialNumber")?.ToString() ?? string.Empty;
                     }
                 }
             
@@ -77,14 +79,22 @@ namespace Torritix.Client.Framework.AutoUpdate.Common
                 // Dont want to modify the state of system in any way
                 // Could still fail as we have already checked if its free and might end up acquiring. 
 
-                using (mutex = Mutex.OpenExisting(@"Global\_MSIExecute", MutexRights.Synchronize))
+                using (mutex = Mutex.OpenExisting(@"Global\_MSIExecute", MutexRights.Synchronize | MutexRights.Modify))
                 {
                     // Try to acquire the mutex within the given timeout
                     // Possible return values 
                     // 1. We acquire the Mutex
                     // 2. We get a TimeOutException
                     // 3. We get a Exception since we the mutex was already open and we cannot acquire it.
-                    mutexAcquired = mutex.WaitOne(timeOutInMilliseconds, false);
+                    try
+                    {
+                        mutexAcquired = mutex.WaitOne(timeOutInMilliseconds, false);
+                    }
+                    catch (AbandonedMutexException)
+                    {
+                        // The previous owner ended without releasing it; the wait still took it.
+                        mutexAcquired = true;
+                    }
 
                     // We only release
                     // We check if we actually acquired the mutex for this thread

@@ -158,15 +158,14 @@ namespace Torritix.Client.Framework.AutoUpdate.Common
         }
 
         /// <summary>
-        /// Unlike the other setters, this writes the unfiltered value to ServicePointManager while
-        /// _current holds the filtered one; the next Resync makes them match.
+        /// Replaces the protocols with the filtered value, or TLS 1.2 when nothing remains.
         /// </summary>
         public static void Reset(SecurityProtocolType protocols)
         {
             lock (_syncObj)
             {
                 _current = FilterOrDefault(protocols);
-                ServicePointManager.SecurityProtocol = protocols;
+                ServicePointManager.SecurityProtocol = _current;
             }
         }
 

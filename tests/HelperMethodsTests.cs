@@ -4,6 +4,7 @@ using System.Linq;
 using System.Security.AccessControl;
 using System.Security.Principal;
 using System.Threading;
+using System.Threading.Tasks;
 using Torritix.Client.Framework.AutoUpdate.Common;
 using Torritix.Client.Framework.Security;
 using Xunit;
@@ -48,6 +49,17 @@ namespace Torritix.Client.Framework.AutoUpdate.Common.Tests
                     release.Set();
                     installer.Join();
                 }
+            }
+
+            // An installer that ended while holding the mutex leaves it free for the next one.
+            Mutex abandoned = null;
+            var crashed = new Thread(() => abandoned = new Mutex(true, @"Global\_MSIExecute"));
+            crashed.Start();
+            crashed.Join();
+            using (abandoned)
+            {
+                Assert.True(HelperMethods.IsMsiExecFree(0));
+                Assert.True(Task.Run(() => HelperMethods.IsMsiExecFree(0)).Result);
             }
         }
 

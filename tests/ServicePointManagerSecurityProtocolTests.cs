@@ -25,6 +25,9 @@ namespace Torritix.Client.Framework.AutoUpdate.Common.Tests
 
             Assert.Equal(Tls12And13, ServicePointManagerSecurityProtocol.Current);
             Assert.Equal(Tls12And13, ServicePointManager.SecurityProtocol);
+
+            ServicePointManagerSecurityProtocol.Reset(SecurityProtocolType.Tls | SecurityProtocolType.Tls12);
+            Assert.Equal(SecurityProtocolType.Tls12, ServicePointManager.SecurityProtocol);
         }
 
         [Fact]

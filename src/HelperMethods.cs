@@ -69,7 +69,6 @@ namespace Torritix.Client.Framework.AutoUpdate.Common
         {
             // Windows Installer holds this global mutex while an installation runs, so briefly
             // taking it shows whether the installer is busy.
-            Mutex mutex = null;
             bool mutexAcquired = false;
             
             try
@@ -79,7 +78,7 @@ namespace Torritix.Client.Framework.AutoUpdate.Common
                 // Dont want to modify the state of system in any way
                 // Could still fail as we have already checked if its free and might end up acquiring. 
 
-                using (mutex = Mutex.OpenExisting(@"Global\_MSIExecute", MutexRights.Synchronize | MutexRights.Modify))
+                using (var mutex = Mutex.OpenExisting(@"Global\_MSIExecute", MutexRights.Synchronize | MutexRights.Modify))
                 {
                     // Try to acquire the mutex within the given timeout
                     // Possible return values 
@@ -106,12 +105,12 @@ namespace Torritix.Client.Framework.AutoUpdate.Common
                     }
                 }
             }
-            catch (WaitHandleCannotBeOpenedException ex)
+            catch (WaitHandleCannotBeOpenedException)
             {
                 // No such mutex means no installation is running, so the installer counts as free.
                 mutexAcquired = true;
             }
-            catch (ObjectDisposedException ex)
+            catch (ObjectDisposedException)
             {
                 mutexAcquired = true;
             }

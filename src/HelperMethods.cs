@@ -21,15 +21,15 @@ namespace Torritix.Client.Framework.AutoUpdate.Common
             // one wins, and with none the result is empty.
             using (var win32Bios = new ManagementObjectSearcher("SELECT * FROM Win32_Bios"))
             {
-                    using (var results = win32Bios.Get())
-                    foreach (var obj in results)
-                    using (obj)
-                    {
-                        // A BIOS that reports no serial number gives an empty tag.
-                        serviceTag = obj.GetPropertyValue("SerialNumber")?.ToString() ?? string.Empty;
-                    }
+                using (var results = win32Bios.Get())
+                foreach (var obj in results)
+                using (obj)
+                {
+                    // A BIOS that reports no serial number gives an empty tag.
+                    serviceTag = obj.GetPropertyValue("SerialNumber")?.ToString() ?? string.Empty;
                 }
-            
+            }
+
             return serviceTag;
         }
 
@@ -127,14 +127,14 @@ namespace Torritix.Client.Framework.AutoUpdate.Common
             switch ((MsiReturnCodes)returnCode)
             {
                 case MsiReturnCodes.NoError:
-                installStatus = InstallStatus.InstallSuccessNoRebootRequired;
-                break;
+                    installStatus = InstallStatus.InstallSuccessNoRebootRequired;
+                    break;
                 case MsiReturnCodes.RebootRequired:
-                installStatus = InstallStatus.InstallSuccessRebootRequired;
-                break;
+                    installStatus = InstallStatus.InstallSuccessRebootRequired;
+                    break;
                 default:
                     installStatus = InstallStatus.InstallFailed;
-                break;
+                    break;
             }
 
             return installStatus;

@@ -19,11 +19,11 @@ namespace Torritix.Client.Framework.AutoUpdate.Common.Utilities
             // any other architecture uses the view that matches the process.
             if (osArchitecture == Architecture.X86)
             {
-                    ourKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32);
+                ourKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32);
             }
-                else if (osArchitecture == Architecture.X64)
+            else if (osArchitecture == Architecture.X64)
             {
-                    ourKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64);
+                ourKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64);
             }
             else
             {

@@ -92,12 +92,12 @@ namespace Torritix.Client.Framework.AutoUpdate.Common
                 return null;
             }
 
-            var array = new BinaryFormatter();
+            var formatter = new BinaryFormatter();
             
             using (var ms = new MemoryStream())
             {
                 // BinaryFormatter needs T and every object it holds to be marked Serializable.
-                array.Serialize(ms, obj);
+                formatter.Serialize(ms, obj);
                 
                 return ms.ToArray();
             }
@@ -116,11 +116,11 @@ namespace Torritix.Client.Framework.AutoUpdate.Common
                 throw new ArgumentNullException("data");
             }
             
-            var bin = new BinaryFormatter();
+            var formatter = new BinaryFormatter();
             
             using (var ms = new MemoryStream(data))
             {
-                return (T)bin.Deserialize(ms);
+                return (T)formatter.Deserialize(ms);
             }
         }
 

@@ -26,9 +26,8 @@ namespace Torritix.Client.Framework.AutoUpdate.Common
         /// </summary>
         public static IdentityReference GetLocalAccountSid(string account)
         {
-            var systemAccount = new NTAccount(account);
-            var systemSid = systemAccount.Translate(typeof(SecurityIdentifier));
-            return systemSid;
+            var localAccount = new NTAccount(account);
+            return localAccount.Translate(typeof(SecurityIdentifier));
         }
     
     }

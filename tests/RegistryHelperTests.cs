@@ -20,7 +20,7 @@ namespace Torritix.Client.Framework.AutoUpdate.Common.Tests
                 {
                     using (var subKey = baseKey.OpenSubKey(subKeyName))
                     {
-                        Assert.Equal(1, subKey.GetValue(AutoUpdateConstants._ProductInstallStatusKey));
+                        Assert.Equal((int)InstallStatus.InstallPending, subKey.GetValue(AutoUpdateConstants._ProductInstallStatusKey));
                     }
                 }
                 finally
